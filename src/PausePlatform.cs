@@ -1,0 +1,75 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class PausePlatform : MonoBehaviour
+{
+   public PausePlatform()
+   {
+   }
+
+   public virtual void Start()
+   {
+   }
+
+   public virtual void Update()
+   {
+   }
+
+   /// <summary>
+   /// Freezes every MovingPlatform found at the moment of entry; platforms given that tag
+   /// afterwards are untouched.
+   /// </summary>
+   public virtual void OnTriggerEnter(Collider other)
+   {
+      GameObject[] platforms;
+      if (other.gameObject.tag == "Player")
+      {
+         platforms = GameObject.FindGameObjectsWithTag("MovingPlatform");
+         int index = 0;
+         GameObject[] list = platforms;
+         for (int count = list.Length; index < count; index++)
+         {
+            if ((bool) list[index].animation)
+            {
+               // Only the state named after the default clip is stopped; other playing clips keep
+               // their speed.
+               list[index].animation[list[index].animation.clip.name].speed = 0;
+            }
+            if ((bool) list[index].collider)
+            {
+               list[index].collider.enabled = false;
+            }
+         }
+      }
+   }
+
+   /// <summary>
+   /// Sets speed 1 and enables colliders whatever they were before the player entered.
+   /// </summary>
+   public virtual void OnTriggerExit(Collider other)
+   {
+      GameObject[] platforms;
+      if (other.gameObject.tag == "Player")
+      {
+         platforms = GameObject.FindGameObjectsWithTag("MovingPlatform");
+         int index = 0;
+         GameObject[] list = platforms;
+         for (int count = list.Length; index < count; index++)
+         {
+            if ((bool) list[index].animation)
+            {
+               list[index].animation[list[index].animation.clip.name].speed = 1;
+            }
+            if ((bool) list[index].collider)
+            {
+               list[index].collider.enabled = true;
+            }
+         }
+      }
+   }
+
+   public virtual void Main()
+   {
+   }
+}

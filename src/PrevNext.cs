@@ -1,0 +1,44 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PrevNext : UnityEngine.MonoBehaviour
+{
+    /// <summary>
+    /// Must be exactly "left" or "right" (case-sensitive). Any other value only sinks and raises
+    /// the button without scrolling.
+    /// </summary>
+    public string Direction;
+
+    public PrevNext() {}
+
+    public virtual void OnFingerDown()
+    {
+        float dzo = gameObject.transform.position.z + 0.1f;
+        Vector3 dpa = gameObject.transform.position;
+        dpa.z = dzo;
+        gameObject.transform.position = dpa;
+    }
+
+    public virtual void OnFingerUp()
+    {
+        GameObject obj = GameObject.Find( "SwipeControl" ) as GameObject;
+        Example3DObjects example3DObjects = obj.GetComponent<Example3DObjects>();
+        
+        if (Direction == "left") {
+            StartCoroutine( example3DObjects.moveLeft() );
+        }
+        
+        if (Direction == "right") {
+            StartCoroutine( example3DObjects.moveRight() );
+        }
+                
+        // Undoes OnFingerDown's 0.1 push. A release without a matching press leaves the button 0.1
+        // higher.
+        float dzo = gameObject.transform.position.z - 0.1f;
+        Vector3 dpa = gameObject.transform.position;
+        dpa.z = dzo;
+        gameObject.transform.position = dpa;
+    }
+
+    public virtual void Main() {}
+}
