@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class Example3D : UnityEngine.MonoBehaviour
