@@ -142,7 +142,7 @@ namespace UnityEngine
         public static GameObject Find(string path)
         {
             string[] parts = path.Split(new[] { '/' }, 2);
-            foreach (GameObject go in Host.objects.ToList())
+            foreach (GameObject go in Host.objects)
             {
                 if (go.name != parts[0]) continue;
                 Transform found = parts.Length == 1 ? go.transform : go.transform.Find(parts[1]);
