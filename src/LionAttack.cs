@@ -26,7 +26,9 @@ public partial class LionAttack : MonoBehaviour
 
     public virtual void OnTriggerExit(Collider other)
     {
-        InAttack = false;
+        if(other.gameObject.tag == "Player") {
+            InAttack = false;
+        }
     }
 
     /// <summary>

@@ -49,9 +49,6 @@ public partial class MainMenu : MonoBehaviour
 
         PlayGameServices.setToastSettings(GPGToastPlacement.TopCenter);
 
-        // The handler is added in Start and never removed.
-        GoogleCloudMessagingManager.registrationSucceededEvent += gcmRegistrationSucceeded;
-
         GoogleCloudMessaging.checkForNotifications();
 
         UnityEngine.Debug.Log("Checked for notifications");
@@ -66,13 +63,15 @@ public partial class MainMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Subscriptions are paired with OnDisable so a disabled menu does not receive auth callbacks.
+    /// Subscriptions are paired with OnDisable so a disabled or unloaded menu does not receive auth
+    /// or push-registration callbacks.
     /// </summary>
     public virtual void OnEnable()
     {
         GPGManager.authenticationSucceededEvent += authenticationSucceededEvent;
         GPGManager.authenticationFailedEvent += authenticationFailedEvent;
         GPGManager.userSignedOutEvent += userSignedOutEvent;
+        GoogleCloudMessagingManager.registrationSucceededEvent += gcmRegistrationSucceeded;
     }
 
     public virtual void OnDisable()
@@ -80,6 +79,7 @@ public partial class MainMenu : MonoBehaviour
         GPGManager.authenticationSucceededEvent -= authenticationSucceededEvent;
         GPGManager.authenticationFailedEvent -= authenticationFailedEvent;
         GPGManager.userSignedOutEvent -= userSignedOutEvent;
+        GoogleCloudMessagingManager.registrationSucceededEvent -= gcmRegistrationSucceeded;
     }
 
     public virtual void authenticationSucceededEvent(object param)

@@ -14,13 +14,15 @@ public class SharkAttack : MonoBehaviour
 			InAttack = true;
 			isPlayerKilled = false;
 			// Ticks now and every 2 s after. Each tick attacks unless the player has left or died.
+			// A re-entry replaces the repeat still running, so only one ever ticks.
+			CancelInvoke();
 			InvokeRepeating("startAttacking", 0f, 2f);
 		}
 	}
 	
 	void OnTriggerExit(Collider other)
 	{
-		InAttack = false;
+		if(other.gameObject.tag == "Player") InAttack = false;
 	}
 	
 	void startAttacking()
@@ -31,8 +33,7 @@ public class SharkAttack : MonoBehaviour
 			return;
 		}
 		
-		// Re-entering before a tick cancels starts a second repeat. This 0.5 s gap keeps the two
-		// repeats from both attacking.
+		// A re-entry within 0.5 s of the last attack does not attack again at once.
 		if((Time.time - lastAttack) < 0.5f) return;
 		lastAttack = Time.time;
 		attack();

@@ -30,16 +30,16 @@ public class SmoothFollow2D : MonoBehaviour {
 		
 	public void Update () {
 		//Update Camera Pos
-		if(!float.IsNaN(Mathf.SmoothDamp (thisTransform.position.x, target.position.x + 1, ref velocity.x, smoothTime)))
+		float smooth;
+		smooth = Mathf.SmoothDamp (thisTransform.position.x, target.position.x + 1, ref velocity.x, smoothTime);
+		if(!float.IsNaN(smooth))
 		{
-			float smooth;
-			smooth = Mathf.SmoothDamp (thisTransform.position.x, target.position.x + 1, ref velocity.x, smoothTime);
 			thisTransform.position = thisTransform.position = new Vector3(smooth, thisTransform.position.y, thisTransform.position.z);
 		}
-		if(!float.IsNaN(Mathf.SmoothDamp (thisTransform.position.y, target.position.y + 2, ref velocity.y, 0.1f)))
+		float smooth2;
+		smooth2 = Mathf.SmoothDamp (thisTransform.position.y, target.position.y + 2, ref velocity.y, 0.1f);
+		if(!float.IsNaN(smooth2))
 		{
-			float smooth2;
-			smooth2 = Mathf.SmoothDamp (thisTransform.position.y, target.position.y + 2, ref velocity.y, 0.1f);
 			thisTransform.position = thisTransform.position = new Vector3(thisTransform.position.x, smooth2, thisTransform.position.z);
 		}
 	}

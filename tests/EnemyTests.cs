@@ -86,6 +86,15 @@ public class EnemyTests : Scene
         Assert.Equal(2, player.NumberOfLives);
         Assert.Contains(player.deathReason, new[] { "Met a shark in\nthe water!", "Shark bait!", "Fish food!" });
         player.transform.position = new Vector3(-20, 0, 0);
+        Run(0.5f);
+        Enter(player, zone);
+        Run(1 / 32f);
+        player.deathReason = "";
+        Run(1.5f);
+        Assert.Equal("", player.deathReason);
+        Run(0.6f);
+        Assert.NotEqual("", player.deathReason);
+        player.transform.position = new Vector3(-20, 0, 0);
         player.deathReason = "";
         Run(4.1f);
         Assert.Equal("", player.deathReason);
