@@ -25,7 +25,7 @@ public class Example3DObjects : UnityEngine.MonoBehaviour
         }
         swipeCtrl.skipAutoSetup = true;
         swipeCtrl.clickEdgeToSwitch = false;
-        swipeCtrl.SetMouseRect(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height));
+        swipeCtrl.SetMouseRect(new UnityEngine.Rect(0f, 0f, UnityEngine.Screen.width, UnityEngine.Screen.height));
         swipeCtrl.maxValue = obj.Length - 1;
         swipeCtrl.currentValue = 1;
         swipeCtrl.startValue = 1;
@@ -33,14 +33,14 @@ public class Example3DObjects : UnityEngine.MonoBehaviour
         swipeCtrl.Setup();
         swipeSmoothFactor = 1f / swipeCtrl.maxValue;
         rememberYPos = obj[0].position.y;
-        if ((UnityEngine.PlayerPrefs.GetInt("BoughtBrunette", 0) == 1)) {
+        if (UnityEngine.PlayerPrefs.GetInt("BoughtBrunette", 0) == 1) {
             UnityEngine.Object.Destroy(UnityEngine.GameObject.Find("LockedBrunette"));
         }
-        if ((UnityEngine.PlayerPrefs.GetInt("BoughtGrimmy", 0) == 1)) {
+        if (UnityEngine.PlayerPrefs.GetInt("BoughtGrimmy", 0) == 1) {
             UnityEngine.Object.Destroy(UnityEngine.GameObject.Find("LockedGrimmy"));
             UnityEngine.Object.Destroy(UnityEngine.GameObject.Find("MostPopular"));
         }
-        if ((UnityEngine.PlayerPrefs.GetInt("BoughtMermaid", 0) == 1)) {
+        if (UnityEngine.PlayerPrefs.GetInt("BoughtMermaid", 0) == 1) {
             UnityEngine.Object.Destroy(UnityEngine.GameObject.Find("LockedMermaid"));
             UnityEngine.Object.Destroy(UnityEngine.GameObject.Find("NewLabel"));
         }
@@ -65,37 +65,37 @@ public class Example3DObjects : UnityEngine.MonoBehaviour
     public void purchaseSucceededEvent(GooglePurchase purchase) {
         string text = purchase.productId;
         GoogleIAB.consumeProduct(text);
-        UnityEngine.Debug.Log(((("purchaseSucceededEvent: " + text) + ", payload: ") + purchase.developerPayload));
-        if ((bool)(UnityEngine.Object)GoogleAnalytics.instance) {
-            GoogleAnalytics.instance.LogScreen(("Purchased " + text));
+        UnityEngine.Debug.Log("purchaseSucceededEvent: " + text + ", payload: " + purchase.developerPayload);
+        if (GoogleAnalytics.instance) {
+            GoogleAnalytics.instance.LogScreen("Purchased " + text);
         }
         UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("DialogGUI");
         gameObject.SendMessage("ShowDialog");
         gameObject.SendMessage("SetDialogTitle", "Purchase Success");
         gameObject.SendMessage("SetDialogBody", "Have fun!");
-        if ((text == "brunette")) {
+        if (text == "brunette") {
             UnityEngine.PlayerPrefs.SetInt("BoughtBrunette", 1);
             swipeCtrl.currentValue = 6;
             StartCoroutine(makeSelection());
         }
-        if ((text == "grimmy")) {
+        if (text == "grimmy") {
             UnityEngine.PlayerPrefs.SetInt("BoughtGrimmy", 1);
             swipeCtrl.currentValue = 4;
             StartCoroutine(makeSelection());
         }
-        if ((text == "mermaid")) {
+        if (text == "mermaid") {
             UnityEngine.PlayerPrefs.SetInt("BoughtMermaid", 1);
             swipeCtrl.currentValue = 5;
             StartCoroutine(makeSelection());
         }
-        if ((UnityEngine.PlayerPrefs.GetInt("BoughtBrunette", 0) == 1)) {
+        if (UnityEngine.PlayerPrefs.GetInt("BoughtBrunette", 0) == 1) {
             UnityEngine.Object.Destroy(UnityEngine.GameObject.Find("LockedBrunette"));
         }
-        if ((UnityEngine.PlayerPrefs.GetInt("BoughtGrimmy", 0) == 1)) {
+        if (UnityEngine.PlayerPrefs.GetInt("BoughtGrimmy", 0) == 1) {
             UnityEngine.Object.Destroy(UnityEngine.GameObject.Find("LockedGrimmy"));
             UnityEngine.Object.Destroy(UnityEngine.GameObject.Find("MostPopular"));
         }
-        if ((UnityEngine.PlayerPrefs.GetInt("BoughtMermaid", 0) == 1)) {
+        if (UnityEngine.PlayerPrefs.GetInt("BoughtMermaid", 0) == 1) {
             UnityEngine.Object.Destroy(UnityEngine.GameObject.Find("LockedMermaid"));
             UnityEngine.Object.Destroy(UnityEngine.GameObject.Find("NewLabel"));
         }
@@ -107,52 +107,52 @@ public class Example3DObjects : UnityEngine.MonoBehaviour
         gameObject.SendMessage("SetDialogBody", "Purchase could not be completed.");
     }
     public System.Collections.IEnumerator makeSelection() {
-        if ((swipeCtrl.currentValue == 6 && UnityEngine.PlayerPrefs.GetInt("BoughtBrunette", 0) == 0)) {
+        if (swipeCtrl.currentValue == 6 && UnityEngine.PlayerPrefs.GetInt("BoughtBrunette", 0) == 0) {
             GoogleIAB.init("YOUR_GOOGLE_PLAY_PUBLIC_KEY");
             GoogleIAB.purchaseProduct("brunette");
             yield break;
         }
-        if ((swipeCtrl.currentValue == 4 && UnityEngine.PlayerPrefs.GetInt("BoughtGrimmy", 0) == 0)) {
+        if (swipeCtrl.currentValue == 4 && UnityEngine.PlayerPrefs.GetInt("BoughtGrimmy", 0) == 0) {
             GoogleIAB.init("YOUR_GOOGLE_PLAY_PUBLIC_KEY");
             GoogleIAB.purchaseProduct("grimmy");
             yield break;
         }
-        if ((swipeCtrl.currentValue == 5 && UnityEngine.PlayerPrefs.GetInt("BoughtMermaid", 0) == 0)) {
+        if (swipeCtrl.currentValue == 5 && UnityEngine.PlayerPrefs.GetInt("BoughtMermaid", 0) == 0) {
             GoogleIAB.init("YOUR_GOOGLE_PLAY_PUBLIC_KEY");
             GoogleIAB.purchaseProduct("mermaid");
             yield break;
         }
-        if ((swipeCtrl.currentValue == 4)) {
-            ((UnityEngine.Component)((UnityEngine.Transform)obj[swipeCtrl.currentValue].FindChild("Player"))).animation.CrossFade("idle2");
+        if (swipeCtrl.currentValue == 4) {
+            obj[swipeCtrl.currentValue].FindChild("Player").animation.CrossFade("idle2");
         }
         else {
-            ((UnityEngine.Component)((UnityEngine.Transform)obj[swipeCtrl.currentValue].FindChild("Player"))).animation.CrossFade("Victory_Version4");
+            obj[swipeCtrl.currentValue].FindChild("Player").animation.CrossFade("Victory_Version4");
         }
-        if ((swipeCtrl.currentValue == 0)) {
+        if (swipeCtrl.currentValue == 0) {
             UnityEngine.PlayerPrefs.SetString("PlayerSelection", "Jimmy");
         }
-        if ((swipeCtrl.currentValue == 1)) {
+        if (swipeCtrl.currentValue == 1) {
             UnityEngine.PlayerPrefs.SetString("PlayerSelection", "Pat");
         }
-        if ((swipeCtrl.currentValue == 2)) {
+        if (swipeCtrl.currentValue == 2) {
             UnityEngine.PlayerPrefs.SetString("PlayerSelection", "Scott");
         }
-        if ((swipeCtrl.currentValue == 3)) {
+        if (swipeCtrl.currentValue == 3) {
             UnityEngine.PlayerPrefs.SetString("PlayerSelection", "Girl1");
         }
-        if ((swipeCtrl.currentValue == 4)) {
+        if (swipeCtrl.currentValue == 4) {
             UnityEngine.PlayerPrefs.SetString("PlayerSelection", "Grimmy");
             UnityEngine.GameObject.Find("Achievements Manager").SendMessage("addAchievement", "A14");
             UnityEngine.GameObject.Find("Achievements Manager").SendMessage("processAchievements");
         }
-        if ((swipeCtrl.currentValue == 5)) {
+        if (swipeCtrl.currentValue == 5) {
             UnityEngine.PlayerPrefs.SetString("PlayerSelection", "Mermaid");
         }
-        if ((swipeCtrl.currentValue == 6)) {
+        if (swipeCtrl.currentValue == 6) {
             UnityEngine.PlayerPrefs.SetString("PlayerSelection", "Girl2");
         }
-        if ((bool)(UnityEngine.Object)GoogleAnalytics.instance) {
-            GoogleAnalytics.instance.LogScreen(("Picked Character " + UnityEngine.PlayerPrefs.GetString("PlayerSelection", "Pat")));
+        if (GoogleAnalytics.instance) {
+            GoogleAnalytics.instance.LogScreen("Picked Character " + UnityEngine.PlayerPrefs.GetString("PlayerSelection", "Pat"));
         }
         yield return new UnityEngine.WaitForSeconds(1.5f);
         UnityEngine.GameObject.Find("CrownTransition").SendMessage("startIntro");

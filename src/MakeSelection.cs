@@ -11,7 +11,7 @@ public class MakeSelection : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnClick()
     {
-        GameObject obj = GameObject.Find( "SwipeControl" ) as GameObject;
+        GameObject obj = GameObject.Find( "SwipeControl" );
         Example3DObjects example3DObjects = obj.GetComponent<Example3DObjects>();
         
         StartCoroutine( example3DObjects.makeSelection() );

@@ -24,7 +24,7 @@ public partial class MineEnemy : MonoBehaviour
 
         // The mine visual "Box01" is hidden by moving it 20 units up. The own collider's transform
         // is scaled to zero so it stops triggering.
-        Transform box = gameObject.transform.Find("Box01").transform;
+        Transform box = gameObject.transform.Find("Box01");
         Collider[] colliders = null;
 
         if (other.tag == "Detonator") {
@@ -44,12 +44,12 @@ public partial class MineEnemy : MonoBehaviour
             while (j < spcolls.Length) {
                 Collider largePowerup = spcolls[j];
 
-                if (!(bool) largePowerup) {
+                if (!largePowerup) {
                     j++;
                     continue;
                 }
 
-                if ((bool) largePowerup.rigidbody) {
+                if (largePowerup.rigidbody) {
                     largePowerup.rigidbody.AddExplosionForce(1000f, transform.position, 10f, 3f);
                 }
 
@@ -93,12 +93,12 @@ public partial class MineEnemy : MonoBehaviour
             while (i < spcolls2.Length) {
                 Collider largePowerup = spcolls2[i];
 
-                if (!(bool) largePowerup) {
+                if (!largePowerup) {
                     i++;
                     continue;
                 }
 
-                if ((bool) largePowerup.rigidbody) {
+                if (largePowerup.rigidbody) {
                     largePowerup.rigidbody.AddExplosionForce(1000f, transform.position, 10f, 3f);
                 }
 

@@ -28,7 +28,7 @@ public partial class MysteryBox : MonoBehaviour
 
             // Destroys the parent object, the whole box. This call still proceeds because
             // destruction is deferred.
-            UnityEngine.Object.Destroy(gameObject.transform.parent.transform.gameObject);
+            UnityEngine.Object.Destroy(gameObject.transform.parent.gameObject);
             GameObject powerup = GameObject.Find("PowerupManager");
             PowerupManager pscript = (PowerupManager) powerup.GetComponent(typeof(PowerupManager));
 

@@ -17,7 +17,7 @@ public partial class ParticleRecycler : MonoBehaviour
     /// </summary>
     public virtual void ShowCrownFlash(Vector3 pos)
     {
-        if (!(bool) EffectFlashInstance) {
+        if (!EffectFlashInstance) {
             // The all-zero quaternion is passed as the rotation.
             EffectFlashInstance = (GameObject) UnityEngine.Object.Instantiate(EffectFlash, pos, new Quaternion(0, 0, 0, 0));
         } else {

@@ -30,13 +30,13 @@ public class PausePlatform : MonoBehaviour
          GameObject[] list = platforms;
          for (int count = list.Length; index < count; index++)
          {
-            if ((bool) list[index].animation)
+            if (list[index].animation)
             {
                // Only the state named after the default clip is stopped; other playing clips keep
                // their speed.
                list[index].animation[list[index].animation.clip.name].speed = 0;
             }
-            if ((bool) list[index].collider)
+            if (list[index].collider)
             {
                list[index].collider.enabled = false;
             }
@@ -57,11 +57,11 @@ public class PausePlatform : MonoBehaviour
          GameObject[] list = platforms;
          for (int count = list.Length; index < count; index++)
          {
-            if ((bool) list[index].animation)
+            if (list[index].animation)
             {
                list[index].animation[list[index].animation.clip.name].speed = 1;
             }
-            if ((bool) list[index].collider)
+            if (list[index].collider)
             {
                list[index].collider.enabled = true;
             }

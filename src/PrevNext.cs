@@ -21,7 +21,7 @@ public class PrevNext : UnityEngine.MonoBehaviour
 
     public virtual void OnFingerUp()
     {
-        GameObject obj = GameObject.Find( "SwipeControl" ) as GameObject;
+        GameObject obj = GameObject.Find( "SwipeControl" );
         Example3DObjects example3DObjects = obj.GetComponent<Example3DObjects>();
         
         if (Direction == "left") {
