@@ -37,9 +37,7 @@ public partial class LionAttack : MonoBehaviour
     /// </summary>
     public virtual void startAttacking()
     {
-        bool t = true;
-
-        if (InAttack == false || isPlayerKilled == t) {
+        if (InAttack == false || isPlayerKilled == true) {
             CancelInvoke();
         } else if (Time.time - lastAttack >= 1.5f) {
             lastAttack = Time.time;

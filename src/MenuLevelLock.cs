@@ -72,7 +72,6 @@ public partial class MenuLevelLock : MonoBehaviour
         if (Input.GetMouseButtonDown(0)) {
             Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
             RaycastHit hit;
-            hit = new RaycastHit();
 
             // The raycast reaches only 20 units. Scene names are case-sensitive: "Level1",
             // "level2", "level3".

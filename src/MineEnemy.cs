@@ -16,9 +16,7 @@ public partial class MineEnemy : MonoBehaviour
     /// </summary>
     public virtual IEnumerator OnTriggerEnter(Collider other)
     {
-        bool t = true;
-
-        if (hasExploded == t) {
+        if (hasExploded == true) {
             yield break;
         }
 
@@ -39,10 +37,9 @@ public partial class MineEnemy : MonoBehaviour
             // Pushes every rigidbody within 10 units with force 1000 and upward modifier 3. Null
             // entries are skipped.
             int j = 0;
-            Collider[] spcolls = colliders;
 
-            while (j < spcolls.Length) {
-                Collider largePowerup = spcolls[j];
+            while (j < colliders.Length) {
+                Collider largePowerup = colliders[j];
 
                 if (!largePowerup) {
                     j++;
@@ -88,10 +85,9 @@ public partial class MineEnemy : MonoBehaviour
             // kaboom
             colliders = Physics.OverlapSphere(transform.position, 10f);
             int i = 0;
-            Collider[] spcolls2 = colliders;
 
-            while (i < spcolls2.Length) {
-                Collider largePowerup = spcolls2[i];
+            while (i < colliders.Length) {
+                Collider largePowerup = colliders[i];
 
                 if (!largePowerup) {
                     i++;

@@ -27,18 +27,17 @@ public class PausePlatform : MonoBehaviour
       {
          platforms = GameObject.FindGameObjectsWithTag("MovingPlatform");
          int index = 0;
-         GameObject[] list = platforms;
-         for (int count = list.Length; index < count; index++)
+         for (int count = platforms.Length; index < count; index++)
          {
-            if (list[index].animation)
+            if (platforms[index].animation)
             {
                // Only the state named after the default clip is stopped; other playing clips keep
                // their speed.
-               list[index].animation[list[index].animation.clip.name].speed = 0;
+               platforms[index].animation[platforms[index].animation.clip.name].speed = 0;
             }
-            if (list[index].collider)
+            if (platforms[index].collider)
             {
-               list[index].collider.enabled = false;
+               platforms[index].collider.enabled = false;
             }
          }
       }
@@ -54,16 +53,15 @@ public class PausePlatform : MonoBehaviour
       {
          platforms = GameObject.FindGameObjectsWithTag("MovingPlatform");
          int index = 0;
-         GameObject[] list = platforms;
-         for (int count = list.Length; index < count; index++)
+         for (int count = platforms.Length; index < count; index++)
          {
-            if (list[index].animation)
+            if (platforms[index].animation)
             {
-               list[index].animation[list[index].animation.clip.name].speed = 1;
+               platforms[index].animation[platforms[index].animation.clip.name].speed = 1;
             }
-            if (list[index].collider)
+            if (platforms[index].collider)
             {
-               list[index].collider.enabled = true;
+               platforms[index].collider.enabled = true;
             }
          }
       }

@@ -238,25 +238,18 @@ public class PowerupManager : MonoBehaviour
 		Transform playerHand = thePlayer.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Spine2/Bip01 Neck/Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm/Bip01 R Hand");
 		if (!playerHand) playerHand = thePlayer.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm/Bip01 R Hand");
 		
-		Transform magnet = null;
-		magnet = Instantiate(MagnetPrefab, playerHand.transform.position, new Quaternion(20,0,0,0)) as Transform;
+		Transform magnet = Instantiate(MagnetPrefab, playerHand.transform.position, new Quaternion(20,0,0,0)) as Transform;
 				
 		// localScale returns a copy, so each axis is written back. The result is (2, 0.8, 0.8).
-		Vector3 X = magnet.localScale;
-		float A;
-		A = 2f;
-		X.x = A;
-		magnet.localScale = X;
-		Vector3 X1 = magnet.localScale;
-		float B;
-		B = 0.8f;
-		X1.y = B;
-		magnet.localScale = X1;
-		Vector3 X2 = magnet.localScale;
-		float C;
-		C = 0.8f;
-		X2.z = C;
-		magnet.localScale = X2;
+		Vector3 scale = magnet.localScale;
+		scale.x = 2f;
+		magnet.localScale = scale;
+		scale = magnet.localScale;
+		scale.y = 0.8f;
+		magnet.localScale = scale;
+		scale = magnet.localScale;
+		scale.z = 0.8f;
+		magnet.localScale = scale;
 		
 		magnet.parent = playerHand;
 		// Set after parenting, so the offset is relative to the hand.

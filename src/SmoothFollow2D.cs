@@ -34,13 +34,13 @@ public class SmoothFollow2D : MonoBehaviour {
 		smooth = Mathf.SmoothDamp (thisTransform.position.x, target.position.x + 1, ref velocity.x, smoothTime);
 		if(!float.IsNaN(smooth))
 		{
-			thisTransform.position = thisTransform.position = new Vector3(smooth, thisTransform.position.y, thisTransform.position.z);
+			thisTransform.position = new Vector3(smooth, thisTransform.position.y, thisTransform.position.z);
 		}
 		float smooth2;
 		smooth2 = Mathf.SmoothDamp (thisTransform.position.y, target.position.y + 2, ref velocity.y, 0.1f);
 		if(!float.IsNaN(smooth2))
 		{
-			thisTransform.position = thisTransform.position = new Vector3(thisTransform.position.x, smooth2, thisTransform.position.z);
+			thisTransform.position = new Vector3(thisTransform.position.x, smooth2, thisTransform.position.z);
 		}
 	}
 }
