@@ -53,9 +53,9 @@ public class Example3D : UnityEngine.MonoBehaviour
     public void Update() {
         {
             for (int i = 0; i < swipeCtrl.Length; i++) {
-                float num = swipeCtrl[i].smoothValue * 90f;
+                float angle = swipeCtrl[i].smoothValue * 90f;
                 UnityEngine.Vector3 angles = swipeCtrl[i].transform.eulerAngles;
-                angles.y = num;
+                angles.y = angle;
                 swipeCtrl[i].transform.eulerAngles = angles;
             }
         }

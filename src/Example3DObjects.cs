@@ -63,27 +63,27 @@ public class Example3DObjects : UnityEngine.MonoBehaviour
         GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
     }
     public void purchaseSucceededEvent(GooglePurchase purchase) {
-        string text = purchase.productId;
-        GoogleIAB.consumeProduct(text);
-        UnityEngine.Debug.Log("purchaseSucceededEvent: " + text + ", payload: " + purchase.developerPayload);
+        string productId = purchase.productId;
+        GoogleIAB.consumeProduct(productId);
+        UnityEngine.Debug.Log("purchaseSucceededEvent: " + productId + ", payload: " + purchase.developerPayload);
         if (GoogleAnalytics.instance) {
-            GoogleAnalytics.instance.LogScreen("Purchased " + text);
+            GoogleAnalytics.instance.LogScreen("Purchased " + productId);
         }
-        UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("DialogGUI");
-        gameObject.SendMessage("ShowDialog");
-        gameObject.SendMessage("SetDialogTitle", "Purchase Success");
-        gameObject.SendMessage("SetDialogBody", "Have fun!");
-        if (text == "brunette") {
+        UnityEngine.GameObject dialog = UnityEngine.GameObject.Find("DialogGUI");
+        dialog.SendMessage("ShowDialog");
+        dialog.SendMessage("SetDialogTitle", "Purchase Success");
+        dialog.SendMessage("SetDialogBody", "Have fun!");
+        if (productId == "brunette") {
             UnityEngine.PlayerPrefs.SetInt("BoughtBrunette", 1);
             swipeCtrl.currentValue = 6;
             StartCoroutine(makeSelection());
         }
-        if (text == "grimmy") {
+        if (productId == "grimmy") {
             UnityEngine.PlayerPrefs.SetInt("BoughtGrimmy", 1);
             swipeCtrl.currentValue = 4;
             StartCoroutine(makeSelection());
         }
-        if (text == "mermaid") {
+        if (productId == "mermaid") {
             UnityEngine.PlayerPrefs.SetInt("BoughtMermaid", 1);
             swipeCtrl.currentValue = 5;
             StartCoroutine(makeSelection());
@@ -101,10 +101,10 @@ public class Example3DObjects : UnityEngine.MonoBehaviour
         }
     }
     public void purchaseFailedEvent(string productId) {
-        UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("DialogGUI");
-        gameObject.SendMessage("ShowDialog");
-        gameObject.SendMessage("SetDialogTitle", "Purchase Failed");
-        gameObject.SendMessage("SetDialogBody", "Purchase could not be completed.");
+        UnityEngine.GameObject dialog = UnityEngine.GameObject.Find("DialogGUI");
+        dialog.SendMessage("ShowDialog");
+        dialog.SendMessage("SetDialogTitle", "Purchase Failed");
+        dialog.SendMessage("SetDialogBody", "Purchase could not be completed.");
     }
     public System.Collections.IEnumerator makeSelection() {
         if (swipeCtrl.currentValue == 6 && UnityEngine.PlayerPrefs.GetInt("BoughtBrunette", 0) == 0) {
@@ -192,14 +192,14 @@ public class Example3DObjects : UnityEngine.MonoBehaviour
         }
         {
             for (int i = 0; i < obj.Length; i++) {
-                float num = minXPos + i * (xDist * swipeSmoothFactor) - swipeCtrl.smoothValue * swipeSmoothFactor * xDist;
+                float x = minXPos + i * (xDist * swipeSmoothFactor) - swipeCtrl.smoothValue * swipeSmoothFactor * xDist;
                 UnityEngine.Vector3 position = obj[i].position;
-                position.x = num;
+                position.x = x;
                 obj[i].position = position;
-                float num2 = (-1.5f) * (1 - UnityEngine.Mathf.Clamp(UnityEngine.Mathf.Abs(i - swipeCtrl.smoothValue), 0f, 1f));
-                UnityEngine.Vector3 vector = obj[i].position;
-                vector.z = num2;
-                obj[i].position = vector;
+                float z = -1.5f * (1 - UnityEngine.Mathf.Clamp(UnityEngine.Mathf.Abs(i - swipeCtrl.smoothValue), 0f, 1f));
+                position = obj[i].position;
+                position.z = z;
+                obj[i].position = position;
             }
         }
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape)) {

@@ -59,27 +59,27 @@ public class GUIPlayPause : MonoBehaviour
 				AdMobAndroid.createBanner(AdMobAndroidAd.phone320x50, AdMobAdPlacement.BottomCenter);
 			}
 			pauseIcon.spriteName = "Play_button";
-			UILabel label1 = GameObject.Find("Pause_LevelName").GetComponent("UILabel") as UILabel;
+			UILabel levelLabel = GameObject.Find("Pause_LevelName").GetComponent("UILabel") as UILabel;
 			// Scene names must be "Level" plus a number, or float.Parse throws.
 			string lvlName = Application.loadedLevelName.Replace("Level", "");
 			float lvlFloat = float.Parse(lvlName);
 			float displayLvlname = lvlFloat;
-			if (lvlFloat < 13) label1.text = "Read Between the Lions\n" + Application.loadedLevelName.Replace("Level", "Level ");
+			if (lvlFloat < 13) levelLabel.text = "Read Between the Lions\n" + Application.loadedLevelName.Replace("Level", "Level ");
 			// Twelve levels per chapter: Level15 shows as the second chapter, Level 3 (15 - 12).
 			if (lvlFloat > 12 && lvlFloat < 25)
 			{
 				displayLvlname = lvlFloat - 12;
-				label1.text = "A Walk in the Shark\n Level " + displayLvlname;
+				levelLabel.text = "A Walk in the Shark\n Level " + displayLvlname;
 			}
 			if (lvlFloat > 24 && lvlFloat < 37)
 			{
 				displayLvlname = lvlFloat - 24;
-				label1.text = "Car and Feathered\n Level " + displayLvlname;
+				levelLabel.text = "Car and Feathered\n Level " + displayLvlname;
 			}
 			if (lvlFloat > 36)
 			{
 				displayLvlname = lvlFloat - 36;
-				label1.text = "Any Fin is Possible\n Level " + displayLvlname;
+				levelLabel.text = "Any Fin is Possible\n Level " + displayLvlname;
 			}
 			// A timeScale of 0 also stalls WaitForSeconds coroutines; audio is paused separately.
 			Time.timeScale = 0;

@@ -58,8 +58,8 @@ public partial class MainMenu : MonoBehaviour
         GoogleCloudMessaging.register("YOUR_PROJECT_NUMBER");
         UnityEngine.Debug.Log("Attempted registration with GCM");
 
-        UILabel v = (UILabel) GameObject.Find("VersionLabel").GetComponent(typeof(UILabel));
-        v.text = "Version " + AppVersion;
+        UILabel versionLabel = (UILabel) GameObject.Find("VersionLabel").GetComponent(typeof(UILabel));
+        versionLabel.text = "Version " + AppVersion;
     }
 
     /// <summary>

@@ -39,15 +39,15 @@ public partial class MineEnemy : MonoBehaviour
             int j = 0;
 
             while (j < colliders.Length) {
-                Collider largePowerup = colliders[j];
+                Collider hit = colliders[j];
 
-                if (!largePowerup) {
+                if (!hit) {
                     j++;
                     continue;
                 }
 
-                if (largePowerup.rigidbody) {
-                    largePowerup.rigidbody.AddExplosionForce(1000f, transform.position, 10f, 3f);
+                if (hit.rigidbody) {
+                    hit.rigidbody.AddExplosionForce(1000f, transform.position, 10f, 3f);
                 }
 
                 j++;
@@ -87,15 +87,15 @@ public partial class MineEnemy : MonoBehaviour
             int i = 0;
 
             while (i < colliders.Length) {
-                Collider largePowerup = colliders[i];
+                Collider hit = colliders[i];
 
-                if (!largePowerup) {
+                if (!hit) {
                     i++;
                     continue;
                 }
 
-                if (largePowerup.rigidbody) {
-                    largePowerup.rigidbody.AddExplosionForce(1000f, transform.position, 10f, 3f);
+                if (hit.rigidbody) {
+                    hit.rigidbody.AddExplosionForce(1000f, transform.position, 10f, 3f);
                 }
 
                 i++;

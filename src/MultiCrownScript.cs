@@ -33,8 +33,8 @@ public partial class MultiCrownScript : MonoBehaviour
 
             // Adds the whole bundle to the score and refreshes the label from the total.
             script.score = script.score + numberOfCrowns;
-            UILabel label2 = GameObject.Find("CrownScore").GetComponent("UILabel") as UILabel;
-            label2.text = script.score.ToString();
+            UILabel scoreLabel = GameObject.Find("CrownScore").GetComponent("UILabel") as UILabel;
+            scoreLabel.text = script.score.ToString();
         }
     }
 

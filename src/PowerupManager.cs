@@ -89,8 +89,8 @@ public class PowerupManager : MonoBehaviour
 			// LevelWarp and CrownDoubler dim their buttons to alpha 0.3 and disable the collider.
 			// This class never turns them back on, so each works once.
 			GameObject.Find("LevelWarp").collider.enabled = false;
-			UISprite invincibleShortcutWarp = GameObject.Find("LevelWarp/Background").GetComponent("UISprite") as UISprite;
-			invincibleShortcutWarp.color = new Color(1, 1, 1, 0.3f);
+			UISprite warpShortcut = GameObject.Find("LevelWarp/Background").GetComponent("UISprite") as UISprite;
+			warpShortcut.color = new Color(1, 1, 1, 0.3f);
 			
 		}
 		

@@ -13,10 +13,10 @@ public class PrevNext : UnityEngine.MonoBehaviour
 
     public virtual void OnFingerDown()
     {
-        float dzo = gameObject.transform.position.z + 0.1f;
-        Vector3 dpa = gameObject.transform.position;
-        dpa.z = dzo;
-        gameObject.transform.position = dpa;
+        float z = gameObject.transform.position.z + 0.1f;
+        Vector3 position = gameObject.transform.position;
+        position.z = z;
+        gameObject.transform.position = position;
     }
 
     public virtual void OnFingerUp()
@@ -34,10 +34,10 @@ public class PrevNext : UnityEngine.MonoBehaviour
                 
         // Undoes OnFingerDown's 0.1 push. A release without a matching press leaves the button 0.1
         // higher.
-        float dzo = gameObject.transform.position.z - 0.1f;
-        Vector3 dpa = gameObject.transform.position;
-        dpa.z = dzo;
-        gameObject.transform.position = dpa;
+        float z = gameObject.transform.position.z - 0.1f;
+        Vector3 position = gameObject.transform.position;
+        position.z = z;
+        gameObject.transform.position = position;
     }
 
     public virtual void Main() {}
